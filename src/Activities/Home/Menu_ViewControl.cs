@@ -231,7 +231,7 @@ namespace OneApi.Activities.Home
                         }
                         // These two clamps keep Y between the fully open spot (deviceHieght -
                         // Height) and the bottom edge (deviceHieght). The panel can never be
-                        // dragged above its open position or fully off screen.
+                        // dragged above its open position or below the bottom edge.
                         if (mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).GetY()
                             < deviceHieght - mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).Height)
                         {
@@ -257,8 +257,7 @@ namespace OneApi.Activities.Home
                         }
                         // This is the snap rule after a drag, with 520 as the split point measured
                         // up from the bottom edge. With deviceHieght 2000 and Height 800, Y in
-                        // [1200, 1480) reopens the panel and Y in (1480, 2000) closes it. Y of
-                        // exactly 1480 or 2000 does neither.
+                        // [1200, 1480) reopens the panel and Y in [1480, 2000] closes it.
                         if (mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).GetY() >=
                             deviceHieght - mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).Height
                             && mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).GetY() < deviceHieght - 520)
@@ -268,8 +267,8 @@ namespace OneApi.Activities.Home
                             OpenMenu();
                         }
                         else
-                        if (mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).GetY() < deviceHieght
-                            && mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).GetY() > deviceHieght - 520)
+                        if (mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).GetY() <= deviceHieght
+                            && mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1).GetY() >= deviceHieght - 520)
                         {
                             CloseMenu();
                         }
