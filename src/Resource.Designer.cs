@@ -19,6 +19,8 @@ namespace OneApi {
 			public const int layoutPrivacy = 0x7f08000c;
 			public const int layoutDeveloped = 0x7f08000d;
 			public const int layoutRate = 0x7f08000e;
+			public const int Data_View_Save = 0x7f08000f;
+			public const int Data_View_List = 0x7f080010;
 
 			static Id() {
 				Android.Runtime.ResourceIdManager.UpdateIdValues ();
