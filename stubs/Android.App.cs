@@ -129,13 +129,19 @@ namespace Android.Content
 {
     public class Context
     {
-        /// <summary>Starts the intent's activity; an intent with no activity class has no app here.</summary>
+        /// <summary>
+        /// Starts the intent's activity. Of other apps the device has a browser alone, which prints
+        /// an http(s) link; no app handles any other intent.
+        /// </summary>
         public void StartActivity(Intent intent)
         {
-            if (intent.Component == null) Console.WriteLine($"intent: {intent.Action} {intent.Data}");
-            else App.Activity.Start(intent);
+            if (intent.Component != null) App.Activity.Start(intent);
+            else if (intent.Data?.ToString().StartsWith("http") == true) Console.WriteLine($"intent: {intent.Action} {intent.Data}");
+            else throw new ActivityNotFoundException();
         }
     }
+
+    public class ActivityNotFoundException : Exception { }
 
     public class Intent
     {

@@ -102,6 +102,7 @@ namespace Android.Animation
         string propertyName;
         float end;
         long duration;
+        bool cancelled;
 
         public static ObjectAnimator OfFloat(Views.View target, string propertyName, params float[] values) =>
             new ObjectAnimator { target = target, propertyName = propertyName, end = values[values.Length - 1] };
@@ -112,12 +113,15 @@ namespace Android.Animation
             return this;
         }
 
-        /// <summary>When the duration has passed, sets the property (translationY: TranslationY) to the end value, on the UI thread.</summary>
+        /// <summary>When the duration has passed, sets the property (translationY: TranslationY) to the end value, on the UI thread, unless cancelled.</summary>
         public async void Start()
         {
             await Task.Delay((int)duration);
+            if (cancelled) return;
             var property = char.ToUpper(propertyName[0]) + propertyName.Substring(1);
             target.GetType().GetProperty(property).SetValue(target, end);
         }
+
+        public void Cancel() => cancelled = true;
     }
 }

@@ -43,7 +43,7 @@ public class HomeTests
     [Theory]
     [InlineData("layoutPrivacy", "browser: https://fentefen.example/en/android/oneapi/privacy-policy")]
     [InlineData("layoutDeveloped", "browser: https://fentefen.example/en")]
-    [InlineData("layoutRate", "intent: android.intent.action.VIEW market://details?id=com.fentefen.oneapi")]
+    [InlineData("layoutRate", "intent: android.intent.action.VIEW https://play.google.com/store/apps/details?id=com.fentefen.oneapi")] // no store app here
     public void LinkRowsOpenTheirPage(string row, string opened)
     {
         Assert.Contains(opened + "\n", Run(OpenMenu, $"touch {row} up 0"));

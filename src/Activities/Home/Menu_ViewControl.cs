@@ -106,11 +106,18 @@ namespace OneApi.Activities.Home
                         break;
                     case MotionEventActions.Up:
                         (o as LinearLayout).SetBackgroundColor(Color.Argb(0, 0, 0, 0));
-                        // This opens the app's page through the store's market scheme. It relies
-                        // on a store app being installed that can handle the intent.
+                        // This opens the app's page through the store's market scheme. Without a
+                        // store app to handle it, the store's web page opens instead.
                         var uri = Android.Net.Uri.Parse("market://details?id=" + "com.fentefen.oneapi");
                         var myAppLinkToMarket = new Intent(Intent.ActionView, uri);
-                        context.StartActivity(myAppLinkToMarket);
+                        try
+                        {
+                            context.StartActivity(myAppLinkToMarket);
+                        }
+                        catch (ActivityNotFoundException)
+                        {
+                            context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse("https://play.google.com/store/apps/details?id=" + "com.fentefen.oneapi")));
+                        }
                         break;
                 }
             };
@@ -282,6 +289,7 @@ namespace OneApi.Activities.Home
             // IsOpen is cleared first, so Move events during the close animation no longer drag
             // the panel.
             IsOpen = false;
+            animator?.Cancel();
             // This animates translationY rather than Y. The target 820 is measured from the
             // panel's laid-out position, while OpenMenu's target of 0 is that position itself.
             // Because SetY also writes translationY, the two stay consistent.
@@ -289,11 +297,12 @@ namespace OneApi.Activities.Home
             animator.SetDuration(250);
             animator.Start();
             // The wait is shorter than the 250 ms animation, so the overlay is hidden slightly
-            // before the slide finishes.
+            // before the slide finishes, unless the menu was opened again meanwhile.
             await Task.Delay(200);
             // Hiding the whole overlay also removes its dimmed backdrop and stops it taking
             // touches.
-            mainRe.Visibility = ViewStates.Gone;
+            if (!IsOpen)
+                mainRe.Visibility = ViewStates.Gone;
         }
         /// <summary>
         /// This method selects a request kind. Only "Post", "Get", "Put", "Delete" and "Ping" are
@@ -372,6 +381,7 @@ namespace OneApi.Activities.Home
             // The overlay must become visible before the animation starts, or the slide-in would
             // not be seen.
             mainRe.Visibility = ViewStates.Visible;
+            animator?.Cancel();
             // A translationY of 0 brings the panel back to its laid-out position, which is the
             // open spot.
             animator = ObjectAnimator.OfFloat(mainRe.FindViewById<LinearLayout>(Resource.Id.linearLayout1), "translationY", 0);
